@@ -157,6 +157,7 @@ public class Game_Main : MonoBehaviour {
 		// Starting at 121 means the first decrement lands on 120, which shows the titles exactly
 		// once.
 		gamec = 121;
+		itsf = Input.touchSupported;
 
 		FadeChange.isFadeIn = true;
 	}
