@@ -80,9 +80,6 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original) {
 			GameObject from = (GameObject)original, o = new GameObject(from.name);
-			o.tag = from.tag;
-			o.transform.localPosition = from.transform.localPosition;
-			o.transform.localScale = from.transform.localScale;
 			foreach (Component c in from.components) {
 				if (!(c is Transform)) {
 					o.components.Add(c.CopyTo(o));
