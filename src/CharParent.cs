@@ -7,8 +7,8 @@ public class CharParent : MonoBehaviour {
                             "ﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜﾝﾞﾟ";
 
 	/// <summary>
-	/// Existing child chips are reused in order, and new ones are made only past the end. Chips sit
-	/// 0.08 apart, so the fifth one is at x 0.32.
+	/// Existing child chips are reused in order, and new ones are made only past the end. Chips past
+	/// the end of the text are left blank. Chips sit 0.08 apart, so the fifth one is at x 0.32.
 	/// </summary>
 	public void SetText(string text, float tr, float tg, float tb) {
 		int cidx = 0;
@@ -31,15 +31,19 @@ public class CharParent : MonoBehaviour {
 			chip.GetComponent<SpriteRenderer>().color = new Color(tr, tg, tb, 1);
 			cidx += 1;
 		}
+		for (; cidx < transform.childCount; cidx++) {
+			transform.GetChild(cidx).GetComponent<CharChip>().SetChar(-1);
+		}
 	}
 
 	/// <summary>
-	/// Destroy takes effect at the end of the frame, so childCount stays the same until then. A
-	/// SetText call in the same frame would reuse the chips being destroyed.
+	/// Destroy takes effect at the end of the frame, so the chips are detached at once: a SetText
+	/// call in the same frame makes new ones.
 	/// </summary>
 	public void ClrText() {
 		foreach (Transform t in gameObject.transform) {
 			Object.Destroy(t.gameObject);
 		}
+		transform.DetachChildren();
 	}
 }

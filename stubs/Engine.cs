@@ -181,6 +181,12 @@ namespace UnityEngine {
 			return children[index];
 		}
 
+		public void DetachChildren() {
+			foreach (Transform t in children.ToArray()) {
+				t.parent = null;
+			}
+		}
+
 		public IEnumerator GetEnumerator() {
 			return children.ToArray().GetEnumerator();
 		}

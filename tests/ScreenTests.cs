@@ -87,10 +87,11 @@ public class ScreenTests {
 		Assert.Equal(0.32f, text.GetChild(4).localPosition.x, 0.0001f);
 		text.GetComponent<CharParent>().SetText("A\u20ac", 1, 1, 1);
 		Assert.Equal("font_33", text.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
-		Assert.Null(text.GetChild(1).GetComponent<SpriteRenderer>().sprite);
+		// The rest of the old text is left blank too.
+		Assert.Equal("A" + new string('?', 12), Play.Chars("CharParent_SimpleMNC"));
 		text.GetComponent<CharParent>().ClrText();
-		Assert.Equal(13, text.childCount);
+		text.GetComponent<CharParent>().SetText("OK", 1, 1, 1);
 		Play.Run("wait");
-		Assert.Equal(0, text.childCount);
+		Assert.Equal("OK", Play.Chars("CharParent_SimpleMNC"));
 	}
 }
